@@ -117,8 +117,8 @@ public class ScoreController : MonoBehaviour
     /// </summary>
     public void OnNormalHit(float hitPercent)
     {
-        multiplier = 1f;
         UpdateTotalScore();
+        multiplier = 1f;
         currentScore = Convert.ToInt32(hitPercent * 100f);
         combo = 0;
     }

@@ -107,6 +107,20 @@ public class GameTests
 		Assert.Equal(combo, ScoreController.instance.combo);
 	}
 
+	[Fact]
+	public void NormalHitBanksAtTheMultiplierBeforeResettingIt ()
+	{
+		StartGameplay();
+		ScoreController.instance.OnPerfectHit();
+		ScoreController.instance.OnPerfectHit();
+		ScoreController.instance.OnPerfectHit();
+		ScoreController.instance.OnNormalHit(0.75f);
+		Assert.Equal("390", LastShown("Total"));
+		Assert.Equal("75", LastShown("Score"));
+		Assert.Equal("1.0", LastShown("Multiplier"));
+		Assert.Equal("0", LastShown("Combo"));
+	}
+
 	private Rail[] StartGameplay ()
 	{
 		SceneManager.LoadScene("gameplay");
