@@ -37,7 +37,7 @@ public class GameTests
 	public void SequenceScoresItsGestureKeyAndEndsWithNiceBeforeTheNext ()
 	{
 		StartGameplay();
-		while (!_shown.ToString().Contains("Character plays "))
+		for (var frames = 0; frames < 100 && !_shown.ToString().Contains("Character plays "); frames++)
 		{
 			Engine.Step(FrameTime);
 		}
