@@ -267,10 +267,18 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// A sound; nothing plays it here.
+	/// A sound; nothing plays it here. As in Unity, it is made with Create and not with new.
 	/// </summary>
 	public class AudioClip
 	{
+		private AudioClip ()
+		{
+		}
+
+		public static AudioClip Create (string name, int lengthSamples, int channels, int frequency, bool stream)
+		{
+			return new AudioClip();
+		}
 	}
 }
 
