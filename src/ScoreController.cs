@@ -86,7 +86,7 @@ public class ScoreController : MonoBehaviour
     {
         OnBadResult();
         
-        AudioClip _missedHitSound = AudioClip.Create("missedHit", 1, 1, 44100, false);
+        AudioClip missedHitSound = AudioClip.Create("missedHit", 1, 1, 44100, false);
     }
 
     /// <summary>

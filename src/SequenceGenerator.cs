@@ -137,30 +137,30 @@ public class SequenceGenerator : MonoBehaviour
 			var falseGesturesNumber = Random.Range(cycle.wrongGesturesMin, cycle.wrongGesturesMax + 1);
 			for (var j = 0; j < falseGesturesNumber; j++)
 			{
-				var isSucess = false;
-				var flsgestureId = 0;
-				while (!isSucess)
+				var isSuccess = false;
+				var falseGestureId = 0;
+				while (!isSuccess)
 				{
 					// leftRailRange is 1-based and rightRailRange is an exclusive 0-based end;
 					// e.g. 2 and 4 pick rails 1 to 3. Wrong plus correct gestures must fit in that
 					// span or the loop never ends.
-					flsgestureId = Random.Range(cycle.leftRailRange - 1, cycle.rightRailRange);
-					if (!occupiedRails[flsgestureId])
+					falseGestureId = Random.Range(cycle.leftRailRange - 1, cycle.rightRailRange);
+					if (!occupiedRails[falseGestureId])
 					{
-						isSucess = true;
-						occupiedRails[flsgestureId] = true;
+						isSuccess = true;
+						occupiedRails[falseGestureId] = true;
 					}
 				}
-				gesturesRails[flsgestureId].SpawnFalseHandle();
+				gesturesRails[falseGestureId].SpawnFalseHandle();
 			}
 			var gestureId = 0;
-			var isSucessG = false;
-			while (!isSucessG)
+			var isSuccessG = false;
+			while (!isSuccessG)
 			{
 				gestureId = Random.Range(cycle.leftRailRange - 1, cycle.rightRailRange);
 				if (!occupiedRails[gestureId])
 				{
-					isSucessG = true;
+					isSuccessG = true;
 					occupiedRails[gestureId] = true;
 				}
 			}

@@ -42,8 +42,8 @@ public class WomboComboShower : MonoBehaviour
 	public void ShowHitPercent(float hitPercent)
 	{
 		// Rounds the fraction to a whole percent; e.g. 0.756 shows "Hit 76%".
-		var percentText = System.Convert.ToInt32(hitPercent*100f);
-		wombotext.text = "Hit " + percentText + "%";
+		var percent = System.Convert.ToInt32(hitPercent*100f);
+		wombotext.text = "Hit " + percent + "%";
 		animator.Play("wombo_combo", -1, 0f);
 	}
 }
