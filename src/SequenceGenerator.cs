@@ -127,12 +127,12 @@ public class SequenceGenerator : MonoBehaviour
 		{
 			if (shoutsPlaces[i])
 			{
-				var shoutId = Random.Range(0, 3);
+				var shoutId = Random.Range(0, shoutsRails.Length);
 				shoutsRails[shoutId].SpawnHandle();
 			}
 
             // Reset per step, so wrong and correct gestures in one step never share a rail.
-            var occupiedRails = new bool[5];
+            var occupiedRails = new bool[gesturesRails.Length];
 			
 			var falseGesturesNumber = Random.Range(cycle.wrongGesturesMin, cycle.wrongGesturesMax + 1);
 			for (var j = 0; j < falseGesturesNumber; j++)
